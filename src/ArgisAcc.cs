@@ -89,7 +89,7 @@ namespace ArgisAcc
                         _result = wsa.GetNDList(parameters[0]);
                     break;
                 case "POSU":
-                    if (parameters.Length > 2)
+                    if (parameters.Length > 0)
                         _result = wsa.GetPoSUList(parameters[0]);
                     break;
                 case "PODND":

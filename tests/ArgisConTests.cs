@@ -44,8 +44,6 @@ namespace ArgisAcc.Tests
 
     public class ArgisConTests : IClassFixture<Service>
     {
-        public ArgisConTests(Service service) { }
-
         [Fact]
         public void FetchesDescribesAndReadsTheTablesOfAList()
         {
